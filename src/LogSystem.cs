@@ -169,9 +169,8 @@ namespace CaldeRex
 		/// </summary>
 		private static string GetTimeStamp()
 		{
-					// Uses local time. The trailing ": " is part of the stamp, e.g. "09:05:02.310:
-					// ".
-					return System.DateTime.Now.ToString("HH:mm:ss.fff: ");
+			// Uses local time. The trailing ": " is part of the stamp, e.g. "09:05:02.310: ".
+			return System.DateTime.Now.ToString("HH:mm:ss.fff: ");
 		}
 
 		private static string GetLogMessage(LogCategory category, string message, Object obj)
